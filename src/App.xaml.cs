@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace NopTranslate
+{
+    public partial class App : Application
+    {
+    }
+}
