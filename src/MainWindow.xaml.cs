@@ -103,9 +103,8 @@ namespace NopTranslate
                 if (args.Cancelled)
                     return;
                 var document = args.Result as XDocument;
-                // The file is written only if it has more than one LocaleResource element, so a
-                // file with zero or one is never saved.
-                if (document != null && document.Element("Language").Elements("LocaleResource").Count() > 1)
+                // The file is written if it has at least one LocaleResource element.
+                if (document != null && document.Element("Language").Elements("LocaleResource").Count() > 0)
                     document.Save(DestFileTextBox.Text, SaveOptions.OmitDuplicateNamespaces);
                 Cancel();
             };
