@@ -126,12 +126,12 @@ namespace NopTranslate
             // Start time for the remaining-time estimate, reset on every run.
             _start = DateTime.Now;
             var descendants = document.Descendants("Value");
-            int x = 0;
+            int count = 0;
             foreach (XElement element in descendants)
             {
-                // Counted before the translation, so x is at least 1 and the averages below never
+                // Counted before the translation, so count is at least 1 and the averages below never
                 // divide by zero.
-                x++;
+                count++;
                 if (_worker == null || _worker.CancellationPending)
                 {
                     args.Cancel = true;
@@ -146,9 +146,9 @@ namespace NopTranslate
                     var time = DateTime.Now.Subtract(_start);
                     // Average time per element times the elements left. For example, 10 s after 5
                     // of 20 is 2 s each times 15, giving 30 s.
-                    time = TimeSpan.FromSeconds((time.TotalSeconds / x) * (total - x));
+                    time = TimeSpan.FromSeconds((time.TotalSeconds / count) * (total - count));
                     // Whole-number percent. For example, 5 of 20 reports 25.
-                    _worker.ReportProgress((int)((x / total) * 100), new { status = string.Format("{0} => {1}", value, element.Value), time });
+                    _worker.ReportProgress((int)((count / total) * 100), new { status = string.Format("{0} => {1}", value, element.Value), time });
                 }
             }
             return document;
