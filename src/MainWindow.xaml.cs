@@ -42,8 +42,7 @@ namespace NopTranslate
             if (result == false || result == null)
                 return;
 
-            string filename = dlg.FileName;
-            SourceFileTextBox.Text = filename;
+            SourceFileTextBox.Text = dlg.FileName;
         }
 
         private void DestFile(object sender, RoutedEventArgs e)
@@ -54,8 +53,7 @@ namespace NopTranslate
             if (result == false || result == null)
                 return;
 
-            string filename = dlg.FileName;
-            DestFileTextBox.Text = filename;
+            DestFileTextBox.Text = dlg.FileName;
         }
 
         private void ConvertFile(object sender, RoutedEventArgs e)
